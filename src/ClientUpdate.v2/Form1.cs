@@ -1,0 +1,136 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Windows.Forms;
+
+namespace ClientUpdate.v2
+{
+    public partial class Form1 : Form
+    {
+        WaitWnd.WaitWndFun waitForm = new WaitWnd.WaitWndFun();
+        string getfilename = "";
+        string runname = string.Empty;
+        public Form1()
+        {
+            InitializeComponent();
+        }
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            waitForm.Show(this);
+            string[] args = Environment.GetCommandLineArgs();
+            string NameExe = string.Empty;
+            try
+            {
+                for (int i = 2; i < args.Length; i++)
+                {
+                    if (i == 2)
+                    {
+                        NameExe = args[i];
+                    }
+                    else if (i == 3)
+                    {
+                        runname = args[i];
+                    }
+                }
+            }
+            catch
+            {
+                MessageBox.Show("Check Update failed");
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
+            }
+            if (NameExe == string.Empty | runname == string.Empty)
+            {
+                MessageBox.Show("Check Update failed");
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
+            }
+            try
+            {
+                getfilename = new WebClient().DownloadString("https://updates.example/ARKUpdate/" + NameExe);
+
+            }
+            catch
+            {
+                getfilename = new WebClient().DownloadString("https://updates.example/ARKUpdate/" + NameExe);
+            }
+            WebClient wc = new WebClient();
+            wc.DownloadProgressChanged += DownloadProgressChanged;
+            wc.DownloadFileCompleted += DownloadFileCompleted;
+            try
+            {
+                wc.DownloadFileAsync(
+                // Param1 = Link of file
+                new System.Uri("https://updates.example/ARKUpdate/" + getfilename),
+                                // Param2 = Path to save
+                                "Update.rar"
+                                );
+            }
+            catch
+            {
+                wc.DownloadFileAsync(
+                // Param1 = Link of file
+                new System.Uri("https://updates.example/ARKUpdate/" + getfilename),
+                                // Param2 = Path to save
+                                "Update.rar"
+                                );
+            }
+            waitForm.Close();
+        }
+        private void DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        {
+            try
+            {
+                progressBar1.Value = e.ProgressPercentage;
+                label1.Text = e.BytesReceived.ToString() + "/" + e.TotalBytesToReceive.ToString();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message, "Error 3");
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
+            }
+        }
+        private void DownloadFileCompleted(object sender, EventArgs e)
+        {
+            try
+            {
+                string _patch = string.Empty;
+                if (File.Exists(@"C:\Program Files\WinRAR\unrar.exe"))
+                {
+                    _patch = @"C:\Program Files\WinRAR\unrar.exe";
+                }
+                else if (File.Exists(@"C:\Program Files (x86)\WinRAR\unrar.exe"))
+                {
+                    _patch = @"C:\Program Files (x86)\WinRAR\unrar.exe";
+                }
+                else
+                {
+                    _patch = "SW" + @"\unrar.exe";
+                }
+                {
+                    try
+                    {
+                        System.IO.File.WriteAllText("Launcher Version.txt", getfilename.Replace(".rar", ""));
+                        System.IO.File.WriteAllText(@"Client.BRIDADOR\Version-Client.ini", getfilename.Replace(".rar", ""));
+                    }
+                    catch
+                    {
+
+                    }
+                    System.IO.File.WriteAllText(@"Update.bat", string.Format(
+@"taskkill /F /IM ClientUpdate.exe 1>nul 2>&1
+taskkill /F /IM ClientUpdate.v2.exe 1>nul 2>&1
+""" + _patch + @""" x -o+ {0} {1}
+del Update.rar
+Start """" """ + runname.Replace("\"", "").Replace("%", "%%") + @"""
+del Update.bat"
+, @"Update.rar", ""));
+                    System.Diagnostics.Process.Start("Update.bat");
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Error 4");
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
+            }
+        }
+    }
+}
