@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
@@ -10,6 +11,7 @@ namespace ClientUpdate.v2
         WaitWnd.WaitWndFun waitForm = new WaitWnd.WaitWndFun();
         string getfilename = "";
         string runname = string.Empty;
+        string updateUrl = ConfigurationManager.AppSettings["UpdateUrl"];
         public Form1()
         {
             InitializeComponent();
@@ -45,12 +47,12 @@ namespace ClientUpdate.v2
             }
             try
             {
-                getfilename = new WebClient().DownloadString("https://updates.example/ARKUpdate/" + NameExe);
+                getfilename = new WebClient().DownloadString(updateUrl + NameExe);
 
             }
             catch
             {
-                getfilename = new WebClient().DownloadString("https://updates.example/ARKUpdate/" + NameExe);
+                getfilename = new WebClient().DownloadString(updateUrl + NameExe);
             }
             WebClient wc = new WebClient();
             wc.DownloadProgressChanged += DownloadProgressChanged;
@@ -59,7 +61,7 @@ namespace ClientUpdate.v2
             {
                 wc.DownloadFileAsync(
                 // Param1 = Link of file
-                new System.Uri("https://updates.example/ARKUpdate/" + getfilename),
+                new System.Uri(updateUrl + getfilename),
                                 // Param2 = Path to save
                                 "Update.rar"
                                 );
@@ -68,7 +70,7 @@ namespace ClientUpdate.v2
             {
                 wc.DownloadFileAsync(
                 // Param1 = Link of file
-                new System.Uri("https://updates.example/ARKUpdate/" + getfilename),
+                new System.Uri(updateUrl + getfilename),
                                 // Param2 = Path to save
                                 "Update.rar"
                                 );
