@@ -19,7 +19,7 @@ namespace WaitWnd
             label.TextAlign = ContentAlignment.MiddleCenter;
             waitForm.Controls.Add(label);
             waitForm.Show(owner);
-            waitForm.Refresh();
+            Application.DoEvents();
         }
         public void Close()
         {
