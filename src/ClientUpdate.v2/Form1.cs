@@ -52,7 +52,15 @@ namespace ClientUpdate.v2
             }
             catch
             {
-                getfilename = new WebClient().DownloadString(updateUrl + NameExe);
+                try
+                {
+                    getfilename = new WebClient().DownloadString(updateUrl + NameExe);
+                }
+                catch
+                {
+                    MessageBox.Show("Check Update failed");
+                    System.Diagnostics.Process.GetCurrentProcess().Kill();
+                }
             }
             WebClient wc = new WebClient();
             wc.DownloadProgressChanged += DownloadProgressChanged;
@@ -90,10 +98,14 @@ namespace ClientUpdate.v2
                 System.Diagnostics.Process.GetCurrentProcess().Kill();
             }
         }
-        private void DownloadFileCompleted(object sender, EventArgs e)
+        private void DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
             try
             {
+                if (e.Error != null)
+                {
+                    throw e.Error;
+                }
                 string _patch = string.Empty;
                 if (File.Exists(@"C:\Program Files\WinRAR\unrar.exe"))
                 {

@@ -18,6 +18,7 @@ namespace ClientUpdate.v2.Tests
         readonly string folder = Directory.CreateTempSubdirectory().FullName;
         readonly string root;
         Process updater;
+        string refused;
 
         public UpdateTests()
         {
@@ -50,6 +51,12 @@ namespace ClientUpdate.v2.Tests
                     lock (requests)
                     {
                         requests.Add(path);
+                    }
+                    if (path == refused)
+                    {
+                        context.Response.StatusCode = 404;
+                        context.Response.Close();
+                        continue;
                     }
                     byte[] body = File.ReadAllBytes(Path.Combine(root, "stubs", "update-server") + path);
                     context.Response.ContentLength64 = body.Length;
@@ -95,6 +102,19 @@ namespace ClientUpdate.v2.Tests
             Thread.Sleep(5000);
             Assert.False(updater.HasExited);
             Assert.Empty(requests);
+        }
+
+        [Theory]
+        [InlineData("/ARKUpdate/Launcher.txt")]
+        [InlineData("/ARKUpdate/1.0.1.rar")]
+        public void WhenTheServerFailsTheErrorIsShownAndNothingIsWritten(string path)
+        {
+            refused = path;
+            Start("update Launcher.txt Launcher.exe");
+            Thread.Sleep(5000);
+            Assert.False(updater.HasExited);
+            Assert.False(File.Exists(Path.Combine(folder, "Launcher Version.txt")));
+            Assert.False(File.Exists(Path.Combine(folder, "Update.bat")));
         }
 
         public void Dispose()
