@@ -106,18 +106,18 @@ namespace ClientUpdate.v2
                 {
                     throw e.Error;
                 }
-                string _patch = string.Empty;
+                string unrarPath = string.Empty;
                 if (File.Exists(@"C:\Program Files\WinRAR\unrar.exe"))
                 {
-                    _patch = @"C:\Program Files\WinRAR\unrar.exe";
+                    unrarPath = @"C:\Program Files\WinRAR\unrar.exe";
                 }
                 else if (File.Exists(@"C:\Program Files (x86)\WinRAR\unrar.exe"))
                 {
-                    _patch = @"C:\Program Files (x86)\WinRAR\unrar.exe";
+                    unrarPath = @"C:\Program Files (x86)\WinRAR\unrar.exe";
                 }
                 else
                 {
-                    _patch = "SW" + @"\unrar.exe";
+                    unrarPath = "SW" + @"\unrar.exe";
                 }
                 {
                     try
@@ -132,7 +132,7 @@ namespace ClientUpdate.v2
                     System.IO.File.WriteAllText(@"Update.bat", string.Format(
 @"taskkill /F /IM ClientUpdate.exe 1>nul 2>&1
 taskkill /F /IM ClientUpdate.v2.exe 1>nul 2>&1
-""" + _patch + @""" x -o+ {0} {1}
+""" + unrarPath + @""" x -o+ {0} {1}
 del Update.rar
 Start """" """ + runname.Replace("\"", "").Replace("%", "%%") + @"""
 del Update.bat"
