@@ -117,7 +117,7 @@ namespace ClientUpdate.v2
                 }
                 else
                 {
-                    unrarPath = "SW" + @"\unrar.exe";
+                    unrarPath = @"SW\unrar.exe";
                 }
                 {
                     try
