@@ -119,17 +119,16 @@ namespace ClientUpdate.v2
                 {
                     unrarPath = @"SW\unrar.exe";
                 }
+                try
                 {
-                    try
-                    {
-                        System.IO.File.WriteAllText("Launcher Version.txt", getfilename.Replace(".rar", ""));
-                        System.IO.File.WriteAllText(@"Client.BRIDADOR\Version-Client.ini", getfilename.Replace(".rar", ""));
-                    }
-                    catch
-                    {
+                    System.IO.File.WriteAllText("Launcher Version.txt", getfilename.Replace(".rar", ""));
+                    System.IO.File.WriteAllText(@"Client.BRIDADOR\Version-Client.ini", getfilename.Replace(".rar", ""));
+                }
+                catch
+                {
 
-                    }
-                    System.IO.File.WriteAllText(@"Update.bat", string.Format(
+                }
+                System.IO.File.WriteAllText(@"Update.bat", string.Format(
 @"taskkill /F /IM ClientUpdate.exe 1>nul 2>&1
 taskkill /F /IM ClientUpdate.v2.exe 1>nul 2>&1
 """ + unrarPath + @""" x -o+ {0} {1}
@@ -137,8 +136,7 @@ del Update.rar
 Start """" """ + runname.Replace("\"", "").Replace("%", "%%") + @"""
 del Update.bat"
 , @"Update.rar", ""));
-                    System.Diagnostics.Process.Start("Update.bat");
-                }
+                System.Diagnostics.Process.Start("Update.bat");
             }
             catch (Exception ex)
             {
