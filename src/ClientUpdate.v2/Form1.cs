@@ -20,14 +20,14 @@ namespace ClientUpdate.v2
         {
             waitForm.Show(this);
             string[] args = Environment.GetCommandLineArgs();
-            string NameExe = string.Empty;
+            string versionFile = string.Empty;
             try
             {
                 for (int i = 2; i < args.Length; i++)
                 {
                     if (i == 2)
                     {
-                        NameExe = args[i];
+                        versionFile = args[i];
                     }
                     else if (i == 3)
                     {
@@ -40,21 +40,21 @@ namespace ClientUpdate.v2
                 MessageBox.Show("Check Update failed");
                 System.Diagnostics.Process.GetCurrentProcess().Kill();
             }
-            if (NameExe == string.Empty | runname == string.Empty)
+            if (versionFile == string.Empty | runname == string.Empty)
             {
                 MessageBox.Show("Check Update failed");
                 System.Diagnostics.Process.GetCurrentProcess().Kill();
             }
             try
             {
-                getfilename = new WebClient().DownloadString(updateUrl + NameExe);
+                getfilename = new WebClient().DownloadString(updateUrl + versionFile);
 
             }
             catch
             {
                 try
                 {
-                    getfilename = new WebClient().DownloadString(updateUrl + NameExe);
+                    getfilename = new WebClient().DownloadString(updateUrl + versionFile);
                 }
                 catch
                 {
